@@ -35,6 +35,7 @@ namespace Tech4WPF_TestApp
             cbxsDrawTypeSetItems();
             cbxsSymbolTypeSetItems();
             AddData();
+            setChartBindings();
         }
 
         private void cbxsDrawTypeSetItems()
@@ -108,6 +109,19 @@ namespace Tech4WPF_TestApp
             chartControl.DataCollection.Add(d);
             setCosineBindings(d);
             chartControl.IsLegend = true;
+        }
+
+        private void setChartBindings()
+        {
+            Binding bindT = new Binding();
+            bindT.Source = chartControl;
+            bindT.Path = new PropertyPath("GridlinePattern");
+            cbxGridlinePattern.SetBinding(ComboBox.SelectedItemProperty, bindT);
+
+            bindT = new Binding();
+            bindT.Source = chartControl;
+            bindT.Path = new PropertyPath("LegendPosition");
+            cbxLegendPosition.SetBinding(ComboBox.SelectedItemProperty, bindT);
         }
 
         private void setSineBindings(DataSeries ds)
