@@ -108,7 +108,7 @@ namespace Tech4WPF.ChartControl
 
         /// <summary>
         /// Widens [min, max] to whole steps of a round size (1, 2 or 5 times a power of ten), about
-        /// five to ten steps in all, and returns that step.
+        /// five to thirteen steps in all, and returns that step.
         /// </summary>
         private static double widenToSteps(ref double min, ref double max)
         {
