@@ -199,19 +199,22 @@ namespace Tech4WPF_TestApp
         // ********************* Event Handlers ******************************
         private void btnGridLineColorOnClick(object sender, RoutedEventArgs e)
         {
-            chartControl.GridlineColor = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) chartControl.GridlineColor = br;
         }
 
         private void btnSineStrokeOnClick(object sender, RoutedEventArgs e)
         {
             // Index 0 is the sine series and index 1 is the cosine series, because that is the
             // order AddData adds them in.
-            chartControl.DataCollection[0].ChartStyle.Stroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) chartControl.DataCollection[0].ChartStyle.Stroke = br;
         }
 
         private void btnCosineStrokeOnClick(object sender, RoutedEventArgs e)
         {
-            chartControl.DataCollection[1].ChartStyle.Stroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) chartControl.DataCollection[1].ChartStyle.Stroke = br;
         }
 
         private void btnSineFillOnClick(object sender, RoutedEventArgs e)

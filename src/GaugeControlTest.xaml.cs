@@ -60,42 +60,49 @@ namespace Tech4WPF_TestApp
 
         private void btnPointerFill_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.PointerFill = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.PointerFill = br;
         }
 
         private void btnPointerStroke_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.PointerStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.PointerStroke = br;
         }
 
         private void btnScaleStroke_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.ScaleStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.ScaleStroke = br;
         }
 
         private void btnScaleValueForeground_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.ScaleValueForeground = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.ScaleValueForeground = br;
         }
 
         private void btnValueDisplayForeground_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.ValueDisplayForeground = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.ValueDisplayForeground = br;
         }
 
         private void btnMinorStampStroke_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.MinorStampStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.MinorStampStroke = br;
         }
 
         private void btnMajorStampStroke_Click(object sender, RoutedEventArgs e)
         {
-            gaugeControlY.MajorStampStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) gaugeControlY.MajorStampStroke = br;
         }
 
         /// <summary>
         /// Converts the WinForms colour to a WPF brush channel by channel, keeping alpha. Returns
-        /// null when the dialog is not confirmed, and that null is assigned to the property as is.
+        /// null when the dialog is not confirmed; callers then keep the current brush.
         /// </summary>
         private Brush chooseColorBrush()
         {

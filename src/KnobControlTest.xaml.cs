@@ -54,37 +54,43 @@ namespace Tech4WPF_TestApp
 
         private void btnKnobFill_Click(object sender, RoutedEventArgs e)
         {
-            knobControl.KnobFill = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) knobControl.KnobFill = br;
         }
 
         private void btnKnobStroke_Click(object sender, RoutedEventArgs e)
         {
-            knobControl.KnobStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) knobControl.KnobStroke = br;
         }
         
         private void btnScaleStroke_Click(object sender, RoutedEventArgs e)
         {
-            knobControl.ScaleStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) knobControl.ScaleStroke = br;
         }
 
         private void btnValueForeground_Click(object sender, RoutedEventArgs e)
         {
-            knobControl.ValueForeground = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) knobControl.ValueForeground = br;
         }
 
         private void btnMinorStampStroke_Click(object sender, RoutedEventArgs e)
         {
-            knobControl.MinorStampStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) knobControl.MinorStampStroke = br;
         }
 
         private void btnMajorStampStroke_Click(object sender, RoutedEventArgs e)
         {
-            knobControl.MajorStampStroke = chooseColorBrush();
+            Brush br = chooseColorBrush();
+            if (br != null) knobControl.MajorStampStroke = br;
         }
 
         /// <summary>
         /// Builds a WPF brush from the chosen colour, alpha included; yields null when the dialog
-        /// is not confirmed with OK, and callers assign that null directly.
+        /// is not confirmed with OK, and callers then keep the current brush.
         /// </summary>
         private Brush chooseColorBrush()
         {
