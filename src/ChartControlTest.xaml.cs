@@ -72,7 +72,6 @@ namespace Tech4WPF_TestApp
         private void AddData()
         {
             DataSeries d = new DataSeries();
-            d = new DataSeries();
             d.Name = "Sine";
             d.ChartStyle.SymbolType = SymbolType.Ellipse;
             d.ChartStyle.DrawType = DrawType.Curve;
@@ -159,8 +158,6 @@ namespace Tech4WPF_TestApp
             bindT.Source = ds;
             bindT.Path = new PropertyPath("ChartStyle.SymbolSize");
             tbxSineSymbolSize.SetBinding(TextBox.TextProperty, bindT);
-            
-            return;
         }
         private void setCosineBindings(DataSeries ds)
         {
@@ -193,7 +190,6 @@ namespace Tech4WPF_TestApp
             bindT.Source = ds;
             bindT.Path = new PropertyPath("ChartStyle.SymbolSize");
             tbxCosineSymbolSize.SetBinding(TextBox.TextProperty, bindT);
-            return;
         }
         
         // ********************* Event Handlers ******************************
